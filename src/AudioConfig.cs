@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AudioConfig {
+	public AudioClip backgroundMusic;
+	public AudioClip enterLevelSFX;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A card's face in the match-two bonus game.
+/// </summary>
+[System.Serializable]
+public class MatchTwoSprite {
+}

@@ -1,0 +1,3 @@
+// Stand-in for the Google Play billing plugin's product details.
+public class GoogleSkuInfo {
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.NetworkReachability.
+namespace UnityEngine {
+	public enum NetworkReachability {
+		NotReachable,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaLocalAreaNetwork
+	}
+}
