@@ -26,6 +26,8 @@ public class InApps : MonoBehaviour
 	
 	public virtual void Start()
 	{	
+		Main();
+		
 		if (GetComponent(typeof(GameManager)))
 		{
 			gameManager = (GameManager)GetComponent(typeof(GameManager));
