@@ -372,9 +372,8 @@ public class GeneralGUI : MonoBehaviour {
 	
 		bool result = false;
 		
-		// Only LocalAreaNetwork reachability counts as online. ReachableViaCarrierDataNetwork
-		// returns false and, by default, shows the error message.
-		if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) result = true;
+		// Any reachable network counts as online, mobile data as well as a local network.
+		if (Application.internetReachability != NetworkReachability.NotReachable) result = true;
 		
 		if (!result) {
 			if (displayError) StartCoroutine(ShowMessage("ERROR", "Could not estabilish a connection."));

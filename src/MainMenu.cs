@@ -235,6 +235,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 	public virtual void OpenGameCenter(){
+		Social.ShowLeaderboardUI();
 	}
 	public virtual void AdjustGems(int amt){
 		PlayerPrefs.SetInt("Player_Gems", PlayerPrefs.GetInt("Player_Gems") + amt);

@@ -33,6 +33,15 @@ public class MenuTests : IDisposable {
 		return scene;
 	}
 	
+	/// <summary>
+	/// A line of input as the start runs it: the press, then four seconds of frames.
+	/// </summary>
+	string Run(string line) {
+		GameObject button = scene.Do(line);
+		scene.Frames(4);
+		return scene.Screen(button);
+	}
+	
 	[Fact]
 	public void FirstStartSetsTheFirstRunValues() {
 		Start();
@@ -46,5 +55,26 @@ public class MenuTests : IDisposable {
 		Assert.False(PlayerPrefsX.GetBool("Facebook"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sessions"));
 		Assert.StartsWith("cash 500.00 | level 1 | gems x10 |", scene.Screen(null));
+	}
+	
+	[Fact]
+	public void OnlineJobsGoAheadOnAnyNetworkAndStopOffline() {
+		Start();
+		Run("offline");
+		Assert.Contains("message ERROR: Could not estabilish a connection.", Run("FollowTwitter"));
+		Run("CloseMessage");
+		Run("mobile");
+		Run("FollowTwitter");
+		Run("online");
+		Run("PrivacyPolicy");
+		Assert.Contains("OpenURL https://twitter.com/examplegames\nOpenURL http://www.examplegames.example/policy.htm", output.ToString().Replace("\r", ""));
+		Assert.DoesNotContain("message", scene.Screen(null));
+	}
+	
+	[Fact]
+	public void GameCenterAsksForTheLeaderboard() {
+		Start();
+		Run("OpenGameCenter");
+		Assert.Contains("ShowLeaderboardUI", output.ToString());
 	}
 }
