@@ -157,6 +157,7 @@ public class MainMenu : MonoBehaviour {
 		}
 	}
 	public virtual void ClearPrefs(){
+		((InApps)GetComponent(typeof(InApps))).UnsubscribeToEvents();
 		PlayerPrefs.DeleteAll();
 		Application.LoadLevel(0);
 	}
