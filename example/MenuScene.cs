@@ -112,8 +112,10 @@ public class MenuScene {
 		Add<tk2dUIItem>("Slide", null).transform.localPosition = new Vector3(0, 0, -330);
 		
 		inApps = menu.AddComponent<InApps>();
-		inApps.coinsMenu = Add<Transform>("CoinsPage", generalGUI.inAppsMenu);
-		inApps.gemsMenu = Add<Transform>("GemsPage", generalGUI.inAppsMenu);
+		inApps.coinsMenu = new GameObject("CoinsPage").transform;
+		inApps.coinsMenu.parent = generalGUI.inAppsMenu;
+		inApps.gemsMenu = new GameObject("GemsPage").transform;
+		inApps.gemsMenu.parent = generalGUI.inAppsMenu;
 		inApps.coinsTabButton = Button("CoinsTab", "tab_buyCoins_on", generalGUI.inAppsMenu).transform;
 		inApps.gemsTabButton = Button("GemsTab", "tab_buyGems_off", generalGUI.inAppsMenu).transform;
 		for (int i = 0; i < productCodes.Length; i++) {
@@ -130,7 +132,7 @@ public class MenuScene {
 	static T Add<T>(string name, Transform parent) where T : Component, new() {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent;
-		return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
+		return go.AddComponent<T>();
 	}
 	
 	static tk2dUIItem Button(string name, string sprite, Transform parent) {

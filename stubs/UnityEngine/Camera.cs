@@ -6,7 +6,10 @@ namespace UnityEngine {
 		/// </summary>
 		public static Camera main {
 			get {
-				foreach (GameObject go in GameObject.all) if (go.GetComponent<Camera>()) return go.GetComponent<Camera>();
+				foreach (GameObject go in GameObject.all) {
+					Camera camera = go.GetComponent<Camera>();
+					if (camera) return camera;
+				}
 				return null;
 			}
 		}
