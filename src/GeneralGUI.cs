@@ -286,13 +286,15 @@ public class GeneralGUI : MonoBehaviour {
 		tk2dSlicedSprite sprite = (tk2dSlicedSprite)blackScreen.GetComponent(typeof(tk2dSlicedSprite));
 		
 		// The 0.1 steps can carry alpha just below zero. The reset below forces it back to exactly
-		// 0 and parks the screen at z = 10.
+		// 0 and parks the screen at z = 10. Once another window is open, the screen is its own and
+		// the fade stops where it is.
 		while (sprite.color.a > 0) {
 			float a = sprite.color.a - 0.1f;
 			Color col = sprite.color;
 			col.a = a;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
+			if (activeInterface && activeInterface != trans) yield break;
 		}
 		
 		int a2 = 10;
@@ -487,8 +489,6 @@ public class GeneralGUI : MonoBehaviour {
 	}
 	
 	public virtual void OpenSkipWindow() {
-		// Set before ToggleInterface, so CloseActiveInterface acts on the skip window itself.
-		activeInterface = skipBonusWindow;
 		ToggleInterface(skipBonusWindow.gameObject, true);
 	}
 	

@@ -181,13 +181,13 @@ public class MainMenu : MonoBehaviour {
 		if (PlayerPrefs.GetInt("Player_Level") >= 50) experienceBar.Value = 1;
 		
 		
-		// With no games played the ratios divide by zero and format the float result as-is.
+		// With no games played the ratios divide by 1, so they show 0.00%.
 		statsCounter.text = "Spins: " + PlayerPrefs.GetInt("Games_Played") + 
 			"\nWins: " + PlayerPrefs.GetInt("Games_Won") + 
-			"\nRatio: " + (((float)PlayerPrefs.GetInt("Games_Won"))/((float)PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + (((float)PlayerPrefs.GetInt("Player_BigWins"))/((float)PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + (((float)PlayerPrefs.GetInt("Player_BonusWins"))/((float)PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + (((float)PlayerPrefs.GetInt("Player_ScatterWins"))/((float)PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%\n"
+			"\nRatio: " + (((float)PlayerPrefs.GetInt("Games_Won"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
+			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + (((float)PlayerPrefs.GetInt("Player_BigWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
+			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + (((float)PlayerPrefs.GetInt("Player_BonusWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
+			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + (((float)PlayerPrefs.GetInt("Player_ScatterWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%\n"
 		;
 	}
 	public virtual IEnumerator AdjustGold(float amt){

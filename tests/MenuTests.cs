@@ -140,6 +140,11 @@ public class MenuTests {
 		Assert.Equal(10, scene.generalGUI.blackScreen.position.z);
 		Run("ToggleOptions");
 		Assert.DoesNotContain("window", Run("CloseActiveInterface"));
+		// The first window's fade-out stops once the second opens: the fade to black before a level still ends black.
+		Run("ToggleOptions");
+		Run("PayTable");
+		Run("LoadLevel Level3");
+		Assert.True(black.color.a >= 1);
 	}
 	
 	[Fact]
