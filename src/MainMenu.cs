@@ -65,7 +65,7 @@ public class MainMenu : MonoBehaviour {
 
 		// Wider than 3:2 (for example 16:9 is about 1.78) counts as a phone, so the top and bottom
 		// bars are enlarged by 1.3x and the background by 1.2x.
-		if (((float)Screen.width/(float)Screen.height) > 1.5f) {
+		if (((float)Screen.width/Screen.height) > 1.5f) {
 			tablet = false;
 			tk2dCamera tk2dcam  = ((tk2dCamera)Camera.main.GetComponent(typeof(tk2dCamera)));
 			topInterface.localScale = new Vector3(1.3f,1.3f, 1);
@@ -148,7 +148,7 @@ public class MainMenu : MonoBehaviour {
 			if (backgroundSFXInstance) backgroundSFXInstance.gameObject.GetComponent<AudioSource>().Stop();
 			// Places the loading sprite at z -15.1, just in front of the fade layer started at
 			// -15.
-			float z; Vector3 vi; loading.localPosition = (vi = (new Vector3(loading.localPosition.x, loading.localPosition.y, z = -15.1f)));
+			loading.localPosition = new Vector3(loading.localPosition.x, loading.localPosition.y, -15.1f);
 			StartCoroutine(generalGUI.ObjectFadeIn((tk2dSprite)loading.GetComponent(typeof(tk2dSprite)), 1));
 			// Gives the fade and loading sprite three seconds before the scene switch.
 			yield return new WaitForSeconds(3);
@@ -177,17 +177,17 @@ public class MainMenu : MonoBehaviour {
 		gemsLabel.text = "x" + PlayerPrefs.GetInt("Player_Gems");
 		// Progress is the fraction of XP toward the next level; from level 50 the bar is forced
 		// full.
-		experienceBar.Value = (float)PlayerPrefs.GetInt("Player_XP")/(float)PlayerPrefs.GetInt("Player_XPToNextLevel");
+		experienceBar.Value = (float)PlayerPrefs.GetInt("Player_XP")/PlayerPrefs.GetInt("Player_XPToNextLevel");
 		if (PlayerPrefs.GetInt("Player_Level") >= 50) experienceBar.Value = 1;
 		
 		
 		// With no games played the ratios divide by 1, so they show 0.00%.
 		statsCounter.text = "Spins: " + PlayerPrefs.GetInt("Games_Played") + 
 			"\nWins: " + PlayerPrefs.GetInt("Games_Won") + 
-			"\nRatio: " + (((float)PlayerPrefs.GetInt("Games_Won"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
-			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + (((float)PlayerPrefs.GetInt("Player_BigWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
-			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + (((float)PlayerPrefs.GetInt("Player_BonusWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%" +
-			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + (((float)PlayerPrefs.GetInt("Player_ScatterWins"))/((float)System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"))) * 100).ToString("n2") + "%\n"
+			"\nRatio: " + ((float)PlayerPrefs.GetInt("Games_Won")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
+			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + ((float)PlayerPrefs.GetInt("Player_BigWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
+			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + ((float)PlayerPrefs.GetInt("Player_BonusWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
+			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + ((float)PlayerPrefs.GetInt("Player_ScatterWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%\n"
 		;
 	}
 	public virtual IEnumerator AdjustGold(float amt){
@@ -218,9 +218,9 @@ public class MainMenu : MonoBehaviour {
 	
 	public virtual IEnumerator ToggleMainInterface(tk2dUIItem item){
 		// Moves the item to z 0, then back to -330 a second later.
-		float t; Vector3 vi; item.transform.localPosition = (vi = new Vector3(0, 0, t = 0));
+		item.transform.localPosition = Vector3.zero;
 		yield return new WaitForSeconds(1);
-		float k; Vector3 v; item.transform.localPosition = (v = new Vector3(0, 0, k = -330));
+		item.transform.localPosition = new Vector3(0, 0, -330);
 	}
 	public virtual void ToggleNotifications(tk2dUIItem uiitem){
 		// An unset Notifications key reads as false, so the first toggle turns them on.
