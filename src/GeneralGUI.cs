@@ -182,9 +182,8 @@ public class GeneralGUI : MonoBehaviour {
 	public virtual IEnumerator ObjectFadeIn(tk2dSprite sprite, float threshold) {
 		
 		while (sprite.color.a < threshold) {
-			float a = sprite.color.a + 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a += 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
@@ -197,9 +196,8 @@ public class GeneralGUI : MonoBehaviour {
 		// Ends once alpha is at or below 0. The value may be slightly negative because no clamp is
 		// applied.
 		while (sprite.color.a > 0) {
-			float a = sprite.color.a - 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a -= 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
@@ -211,15 +209,13 @@ public class GeneralGUI : MonoBehaviour {
 		
 		tk2dSlicedSprite sprite = (tk2dSlicedSprite)blackScreen.GetComponent(typeof(tk2dSlicedSprite));
 		
-		float a = z;
 		Vector3 pos = blackScreen.position;
-		pos.z = a;
+		pos.z = z;
 		blackScreen.position = pos;
 		
 		while (sprite.color.a < threshold) {
-			a = sprite.color.a + 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a += 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
@@ -232,23 +228,20 @@ public class GeneralGUI : MonoBehaviour {
 		
 		tk2dSlicedSprite sprite = (tk2dSlicedSprite)blackScreen.GetComponent(typeof(tk2dSlicedSprite));
 		while (sprite.color.a > 0) {
-			float a = sprite.color.a - 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a -= 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
 		
 		// Same reset as the Transform overload: the screen is parked at z = 10 with alpha exactly
 		// 0, however far the loop overshot.
-		int a2 = 10;
 		Vector3 pos = blackScreen.position;
-		pos.z = a2;
+		pos.z = 10;
 		blackScreen.position = pos;
 		
-		int a3 = 0;
 		Color col2 = sprite.color;
-		col2.a = a3;
+		col2.a = 0;
 		sprite.color = col2;
 		
 		yield return null;
@@ -262,17 +255,15 @@ public class GeneralGUI : MonoBehaviour {
 
 		// The black screen goes 0.1 beyond the window's z, so it sits just behind that window. For
 		// example, a window at z = -5 puts the screen at -4.9.
-		float a = trans.position.z + 0.1f;
 		Vector3 pos = blackScreen.position;
-		pos.z = a;
+		pos.z = trans.position.z + 0.1f;
 		blackScreen.position = pos;
 		
 		// Alpha rises by 0.1 about every 0.01 s, so a threshold of 0.8 from 0 takes about 8 steps.
 		// The last step can overshoot the threshold slightly.
 		while (sprite.color.a < threshold) {
-			a = sprite.color.a + 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a += 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
@@ -289,22 +280,19 @@ public class GeneralGUI : MonoBehaviour {
 		// 0 and parks the screen at z = 10. Once another window is open, the screen is its own and
 		// the fade stops where it is.
 		while (sprite.color.a > 0) {
-			float a = sprite.color.a - 0.1f;
 			Color col = sprite.color;
-			col.a = a;
+			col.a -= 0.1f;
 			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 			if (activeInterface && activeInterface != trans) yield break;
 		}
 		
-		int a2 = 10;
 		Vector3 pos = blackScreen.position;
-		pos.z = a2;
+		pos.z = 10;
 		blackScreen.position = pos;
 		
-		int a3 = 0;
 		Color col2 = sprite.color;
-		col2.a = a3;
+		col2.a = 0;
 		sprite.color = col2;
 		
 		yield return null;
@@ -318,10 +306,7 @@ public class GeneralGUI : MonoBehaviour {
 		// Only one message exists at a time. An open one is destroyed before the new one is built.
 		if (activeMessage) yield return StartCoroutine(CloseMessage());
 		
-		GameObject messageTemplatePrefab = null;
-		messageTemplatePrefab = messageTemplatePrefabSmall;
-		
-		GameObject msg = (GameObject)Instantiate(messageTemplatePrefab, Vector3.zero, Quaternion.identity);
+		GameObject msg = (GameObject)Instantiate(messageTemplatePrefabSmall, Vector3.zero, Quaternion.identity);
 		msg.GetComponent<Collider>().enabled = true;
 		
 		
@@ -337,8 +322,8 @@ public class GeneralGUI : MonoBehaviour {
 		else if (msgTemplate.openSFX && PlayerPrefsX.GetBool("Sound")) AudioSource.PlayClipAtPoint( msgTemplate.openSFX, Camera.main.transform.position );
 		
 		
-		((MessageTemplate)msg.GetComponent(typeof(MessageTemplate))).titleMesh.text = title;
-		((MessageTemplate)msg.GetComponent(typeof(MessageTemplate))).textMesh.text = message;
+		msgTemplate.titleMesh.text = title;
+		msgTemplate.textMesh.text = message;
 		
 		// The message is placed 2 units in front of the main camera along z, whatever the prefab's
 		// own depth.
@@ -408,7 +393,7 @@ public class GeneralGUI : MonoBehaviour {
 			tk2dSprite sprite = (tk2dSprite)uiitem.GetComponent(typeof(tk2dSprite));
 			sprite.SetSprite("done");
 			
-			((OptionsButton)uiitem.GetComponent(typeof(OptionsButton))).DisableButton();;
+			((OptionsButton)uiitem.GetComponent(typeof(OptionsButton))).DisableButton();
 			
 			
 		}
@@ -438,7 +423,7 @@ public class GeneralGUI : MonoBehaviour {
 			tk2dSprite sprite = (tk2dSprite)uiitem.GetComponent(typeof(tk2dSprite));
 			sprite.SetSprite("done");
 			
-			((OptionsButton)uiitem.GetComponent(typeof(OptionsButton))).DisableButton();;
+			((OptionsButton)uiitem.GetComponent(typeof(OptionsButton))).DisableButton();
 			
 		}
 		
@@ -451,40 +436,26 @@ public class GeneralGUI : MonoBehaviour {
 	public virtual IEnumerator Glow(tk2dSprite sprite, float amt) {
 	
 	while (sprite.color.r < amt) {
-			float r = sprite.color.r + 0.1f;
-			Color colR = sprite.color;
-			colR.r = r;
-			sprite.color = colR;
-			float g = sprite.color.g + 0.1f;
-			Color colG = sprite.color;
-			colG.g = g;
-			sprite.color = colG;
-			float b = sprite.color.b + 0.1f;
-			Color colB = sprite.color;
-			colB.b = b;
-			sprite.color = colB;
+			Color col = sprite.color;
+			col.r += 0.1f;
+			col.g += 0.1f;
+			col.b += 0.1f;
+			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
 	
 		while (sprite.color.r > 0) {
-			float r = sprite.color.r - 0.05f;
-			Color colR = sprite.color;
-			colR.r = r;
-			sprite.color = colR;
-			float g = sprite.color.g - 0.05f;
-			Color colG = sprite.color;
-			colG.g = g;
-			sprite.color = colG;
-			float b = sprite.color.b - 0.05f;
-			Color colB = sprite.color;
-			colB.b = b;
-			sprite.color = colB;
+			Color col = sprite.color;
+			col.r -= 0.05f;
+			col.g -= 0.05f;
+			col.b -= 0.05f;
+			sprite.color = col;
 			yield return new WaitForSeconds(0.01f);
 		}
 		
 		// Forces exactly (0, 0, 0, 1) because the stepping can leave the channels slightly below
 		// zero.
-		sprite.color = new Color(0,0,0,1);
+		sprite.color = Color.black;
 		
 	}
 	
@@ -522,9 +493,9 @@ public class GeneralGUI : MonoBehaviour {
 		// The background x is set to a tenth of the negated delta. For example, a delta of 50
 		// gives x = -5, and a delta of -30 gives x = 3.
 		float moveTo = -delta / 10;
-		Vector3 position = ( mainMenu.bg ).transform.localPosition;
+		Vector3 position = mainMenu.bg.localPosition;
 		position.x = moveTo;
-		( mainMenu.bg ).transform.localPosition = position;
+		mainMenu.bg.localPosition = position;
 	}
 	
 	public virtual void Update() {

@@ -8,6 +8,7 @@ namespace UnityEngine {
 
 		public static readonly Color red = new Color(1, 0, 0, 1);
 		public static readonly Color green = new Color(0, 1, 0, 1);
+		public static readonly Color black = new Color(0, 0, 0, 1);
 
 		public Color(float r, float g, float b, float a) {
 			this.r = r;
