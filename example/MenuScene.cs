@@ -33,7 +33,6 @@ public class MenuScene {
 		
 		GameObject camera = new GameObject("Camera");
 		camera.AddComponent<Camera>();
-		camera.AddComponent<tk2dCamera>();
 		camera.transform.position = new Vector3(0, 0, -10);
 		
 		menu = new GameObject("Menu");

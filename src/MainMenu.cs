@@ -67,7 +67,6 @@ public class MainMenu : MonoBehaviour {
 		// bars are enlarged by 1.3x and the background by 1.2x.
 		if (((float)Screen.width/Screen.height) > 1.5f) {
 			tablet = false;
-			tk2dCamera tk2dcam  = ((tk2dCamera)Camera.main.GetComponent(typeof(tk2dCamera)));
 			topInterface.localScale = new Vector3(1.3f,1.3f, 1);
 			bottomInterface.localScale = new Vector3(1.3f, 1.3f, 1);
 			bg.localScale = new Vector3(1.2f, 1.2f, 1);
@@ -131,7 +130,6 @@ public class MainMenu : MonoBehaviour {
 		
 		Debug.Log ("Loadlevel");
 		ParseSaver.ShowAdmob();
-		GameObject testa = GameObject.Find("Admanager");
 
 		// Level loading is refused while cash is animating or the reels are spinning.
 		if (!adjusting && slotMachine.spinning == 0){
