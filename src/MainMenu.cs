@@ -171,7 +171,7 @@ public class MainMenu : MonoBehaviour {
 		// as "12.50".
 		if (gold >= 1000) cashLabel.text = gold.ToString("n0");
 		else cashLabel.text = gold.ToString("n2");
-		levelLabel.text = System.String.Empty + PlayerPrefs.GetInt("Player_Level");
+		levelLabel.text = PlayerPrefs.GetInt("Player_Level").ToString();
 		gemsLabel.text = "x" + PlayerPrefs.GetInt("Player_Gems");
 		// Progress is the fraction of XP toward the next level; from level 50 the bar is forced
 		// full.
