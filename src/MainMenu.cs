@@ -180,12 +180,13 @@ public class MainMenu : MonoBehaviour {
 		
 		
 		// With no games played the ratios divide by 1, so they show 0.00%.
+		int ratioGames = System.Math.Max(1, PlayerPrefs.GetInt("Games_Played"));
 		statsCounter.text = "Spins: " + PlayerPrefs.GetInt("Games_Played") + 
 			"\nWins: " + PlayerPrefs.GetInt("Games_Won") + 
-			"\nRatio: " + ((float)PlayerPrefs.GetInt("Games_Won")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + ((float)PlayerPrefs.GetInt("Player_BigWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + ((float)PlayerPrefs.GetInt("Player_BonusWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%" +
-			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + ((float)PlayerPrefs.GetInt("Player_ScatterWins")/System.Math.Max(1, PlayerPrefs.GetInt("Games_Played")) * 100).ToString("n2") + "%\n"
+			"\nRatio: " + ((float)PlayerPrefs.GetInt("Games_Won")/ratioGames * 100).ToString("n2") + "%" +
+			"\nBigs: " + PlayerPrefs.GetInt("Player_BigWins") + " " + ((float)PlayerPrefs.GetInt("Player_BigWins")/ratioGames * 100).ToString("n2") + "%" +
+			"\nBonus: " + PlayerPrefs.GetInt("Player_BonusWins") + " " + ((float)PlayerPrefs.GetInt("Player_BonusWins")/ratioGames * 100).ToString("n2") + "%" +
+			"\nFree: " + PlayerPrefs.GetInt("Player_ScatterWins") + " " + ((float)PlayerPrefs.GetInt("Player_ScatterWins")/ratioGames * 100).ToString("n2") + "%\n"
 		;
 	}
 	public virtual IEnumerator AdjustGold(float amt){
